@@ -371,6 +371,7 @@ namespace _2dGrph
 		{
 			foreach(GrpObj o in list)
 				((GrpObj)o).selected = true;
+			almostOneSelected = list.Count > 0;
 		}
 		public void selectionCenterPoint(Point p)
 		{

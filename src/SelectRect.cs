@@ -20,6 +20,8 @@ namespace _2dGrph
 		}
 	}
 
+	public delegate void selectRectEventHandler(object sender, selectRectEventArgs e);
+
 	[Serializable()]
 	public class SelectRect
 	{

@@ -79,7 +79,13 @@ namespace _2dGrph
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-
+			s_r = new SelectRectB(this);
+			g_l = new ExtGrpLst();
+			moving_g_l = new GrpLst();
+			anim = new Anim(g_l);
+			gr_pthGlb = new GraphicsPath();
+			pubP.X = -1;
+			mouse = new myMouse(new Point(panel1.Left,panel1.Top), new Point(panel1.Right,panel1.Bottom));
 		}
 
 
@@ -562,7 +568,18 @@ namespace _2dGrph
 
 		public void OnselectRectB(object sender, selectRectEventArgs e)
 		{
-			;
+			if (status.Mode == Action.Select) g_l.selection(s_r.getRect());
+			if (status.Mode == Action.Rect)
+			{
+				Rectangle R = s_r.getRect();
+				GrpObj gr0 = new GrpObj();
+				gr0.setColor(this.button4.BackColor, this.button1.BackColor);
+				g_l.addObj(gr0);
+				g_l.addPoint(new Point(R.Left, R.Top));
+				g_l.addPoint(new Point(R.Right, R.Top));
+				g_l.addPoint(new Point(R.Right, R.Bottom));
+				g_l.addPoint(new Point(R.Left, R.Bottom));
+			}
 		}
 
 
@@ -669,6 +686,54 @@ namespace _2dGrph
 		}
 
 
+
+		private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (e.Button == System.Windows.Forms.MouseButtons.Right)
+			{
+				if (this.nomove) g_l.selectedObj.movPoint1(pubP1, pubP);
+				this.nomove = false;
+				pubP.X = -1;
+			}
+			else
+			{
+				s_r.setRect(e.X, e.Y);
+				Point P = new Point(e.X, e.Y);
+				if (status.Mode == Action.Poligon)
+				{
+					if (!start)
+					{
+						start = true;
+						first = P;
+						GrpObj gr0 = new GrpObj();
+						gr0.setColor(this.button4.BackColor, this.button1.BackColor);
+						g_l.addObj(gr0);
+						g_l.addPoint(P);
+					}
+					else if (dist(first, P) < 4) start = false;
+					else g_l.addPoint(P);
+				}
+				if (status.Mode == Action.CenterPoint)
+				{
+					centerPoint = P;
+					g_l.selectionCenterPoint(centerPoint);
+				}
+				if (status.Mode == Action.MovePoligon)
+				{
+					g_l.moveSelected(e.X - glbStpoint.X, e.Y - glbStpoint.Y);
+					moving_g_l.Clear();
+				}
+				if (status.Mode == Action.MovePoints)
+				{
+					g_l.moveSelectedPoints(e.X - glbStpoint.X, e.Y - glbStpoint.Y);
+					moving_g_l.Clear();
+				}
+			}
+			mouse.LeftDown = false;
+			mouse.RightDown = false;
+			this.listRefresh();
+			redraw();
+		}
 
 		private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
@@ -1044,7 +1109,7 @@ namespace _2dGrph
 
 		private void numericUpDown1_ValueChanged(object sender, System.EventArgs e)
 		{
-		
+			this.getFrame();
 		}
 
 		private void button5_Click1(object sender, System.EventArgs e)

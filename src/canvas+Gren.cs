@@ -66,6 +66,16 @@ namespace _2dGrph
         private ToolBarButton toolBarButton15;
         private ToolBarButton toolBarButton16;
 
+		public canvas()
+		{
+			InitializeComponent();
+			s_r = new SelectRect(this);
+			g_l = new ExtGrpLst();
+			moving_g_l = new GrpLst();
+			u_b = new UndoBuffer(10);
+			gr_pthGlb = new GraphicsPath();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -507,7 +517,20 @@ namespace _2dGrph
 
 		public void OnselectRect(Object sender, selectRectEventArgs e)
 		{
-				
+			if(status.Mode == Action.Select)
+				g_l.selection(s_r.getRect());
+			if(status.Mode == Action.Rect)
+			{
+				Rectangle r = s_r.getRect();
+				u_b.add2Buff(g_l);
+				GrpObj o = new GrpObj();
+				o.setColor(button4.BackColor,button1.BackColor);
+				g_l.addObj(o);
+				g_l.addPoint(new Point(r.Left,r.Top));
+				g_l.addPoint(new Point(r.Right,r.Top));
+				g_l.addPoint(new Point(r.Right,r.Bottom));
+				g_l.addPoint(new Point(r.Left,r.Bottom));
+			}
 		}
 
 		private void listRefresh()
@@ -604,6 +627,60 @@ namespace _2dGrph
 				
 			}
 		}		
+
+		private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(e.Button == MouseButtons.Right)
+			{
+				if(this.nomove)
+				{
+					u_b.add2Buff(g_l);
+					g_l.selectedObj.movPoint1(pubP1,pubP);
+				}
+				this.nomove = false;
+			}
+			else
+			{
+				s_r.setRect(e.X,e.Y);
+				Point p = new Point(e.X,e.Y);
+				if(status.Mode == Action.Poligon)
+				{
+					if(!start)
+					{
+						start = true;
+						first = p;
+						GrpObj o = new GrpObj();
+						o.setColor(button4.BackColor,button1.BackColor);
+						g_l.addObj(o);
+						g_l.addPoint(p);
+					}
+					else
+						if(dist(first,p) < 4)
+							start = false;
+						else
+							g_l.addPoint(p);
+				}
+				if(status.Mode == Action.CenterPoint)
+				{
+					centerPoint = p;
+					g_l.selectionCenterPoint(centerPoint);
+				}
+				if(status.Mode == Action.MovePoligon)
+				{
+					u_b.add2Buff(g_l);
+					g_l.moveSelected(e.X-glbStpoint.X,e.Y-glbStpoint.Y);
+					moving_g_l.Clear();
+				}
+				if(status.Mode == Action.MovePoints)
+				{
+					u_b.add2Buff(g_l);
+					g_l.moveSelectedPoints(e.X-glbStpoint.X,e.Y-glbStpoint.Y);
+					moving_g_l.Clear();
+				}
+			}
+			listRefresh();
+			redraw();
+		}
 
 		private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{

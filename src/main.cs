@@ -313,7 +313,7 @@ namespace _2dGrph {
 
 		private void menuItem8_Click(object sender, System.EventArgs e)
 		{
-			animator2 fch=new animator2();
+			animator fch=new animator();
 			fch.status=status;
 			fch.MdiParent=this;
 			fch.Show();
@@ -324,13 +324,13 @@ namespace _2dGrph {
 			if (this.ActiveMdiChild != null)
 				if (this.ActiveMdiChild.Name=="animator")
 			{
-				animator2 fch=(animator2)this.ActiveMdiChild;
+				animator fch=(animator)this.ActiveMdiChild;
 				fch.Saver();
 			}
 		}
 		private void menuItem9_Click(object sender, System.EventArgs e)
 		{
-			animator2 fch=new animator2();
+			animator fch=new animator();
 			fch.status=status;
 			fch.MdiParent=this;
 			fch.Show();
@@ -361,6 +361,8 @@ namespace _2dGrph {
 }
 
 namespace _2dGrph {
+	public enum Action {Select, Rect, Ellip, Poligon, CenterPoint, MovePoligon, MovePoints}
+	
     [Serializable()]
     public class Status {
 		public System.Drawing.Drawing2D.PathGradientBrush pgbrush;

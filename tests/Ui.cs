@@ -1,0 +1,127 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace _2dGrph.Tests
+{
+	/// <summary>
+	/// Drives the program's own controls: private members by reflection, protected On... methods
+	/// so that the wired handlers run, and a timer that answers the next modal dialog.
+	/// </summary>
+	static class Ui
+	{
+		const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+		public static T Get<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, All).GetValue(o);
+		}
+
+		public static void Set(object o, string name, object value)
+		{
+			o.GetType().GetField(name, All).SetValue(o, value);
+		}
+
+		public static void Raise(object o, string method, params object[] args)
+		{
+			Type t = o.GetType();
+			MethodInfo m = null;
+			while (m == null) { m = t.GetMethod(method, All | BindingFlags.DeclaredOnly); t = t.BaseType; }
+			m.Invoke(o, args);
+		}
+
+		public static WinForm Start()
+		{
+			WinForm w = new WinForm();
+			w.Show();
+			return w;
+		}
+
+		/// <summary>Clicks a menu item of the main window and returns its active child.</summary>
+		public static Form Menu(WinForm w, string item)
+		{
+			Get<MenuItem>(w, item).PerformClick();
+			return w.ActiveMdiChild;
+		}
+
+		public static void Tool(Form f, string tag)
+		{
+			ToolBar bar = Get<ToolBar>(f, "toolBar1");
+			foreach (ToolBarButton b in bar.Buttons)
+				if (b.Tag.Equals(tag))
+					Raise(bar, "OnButtonClick", new ToolBarButtonClickEventArgs(b));
+		}
+
+		public static void Mode(WinForm w, Action a)
+		{
+			Tool(w, ((int)a).ToString());
+		}
+
+		public static void Drag(Control c, int x1, int y1, int x2, int y2, MouseButtons b = MouseButtons.Left)
+		{
+			Raise(c, "OnMouseDown", new MouseEventArgs(b, 1, x1, y1, 0));
+			Raise(c, "OnMouseMove", new MouseEventArgs(b, 0, x2, y2, 0));
+			Raise(c, "OnMouseUp", new MouseEventArgs(b, 1, x2, y2, 0));
+		}
+
+		public static void Click(Control c, int x, int y)
+		{
+			Drag(c, x, y, x, y);
+		}
+
+		/// <summary>
+		/// Answers the next modal dialog: act runs on its window, then its OK, Open or Save button
+		/// is clicked. Returns a flag that tells whether a dialog came.
+		/// </summary>
+		public static bool[] Answer(System.Action<Form> act)
+		{
+			bool[] came = new bool[1];
+			Timer t = new Timer();
+			t.Interval = 100;
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.Modal)
+					{
+						t.Stop();
+						came[0] = true;
+						act(f);
+						foreach (Control k in f.Controls)
+							if (k is Button && (k.Text == "OK" || k.Text == "Open" || k.Text == "Save"))
+							{
+								((Button)k).PerformClick();
+								return;
+							}
+					}
+			};
+			t.Start();
+			return came;
+		}
+
+		public static bool[] AnswerFile(string path)
+		{
+			return Answer(delegate(Form f)
+			{
+				foreach (Control k in f.Controls)
+					if (k.GetType() == typeof(ComboBox) && ((ComboBox)k).DropDownStyle == ComboBoxStyle.DropDown)
+						k.Text = path;
+			});
+		}
+
+		public static void Wait(int ms)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(ms);
+			while (DateTime.Now < end)
+				Application.DoEvents();
+		}
+
+		public static PointF[] Points(GrpObj o)
+		{
+			return (PointF[])o.pointList.ToArray(typeof(PointF));
+		}
+	}
+}
