@@ -73,22 +73,25 @@ namespace _2dGrph.Tests
 			Drag(c, x, y, x, y);
 		}
 
+		static Timer armed;
+		static bool came;
+
 		/// <summary>
 		/// Answers the next modal dialog: act runs on its window, then its OK, Open or Save button
-		/// is clicked. Returns a flag that tells whether a dialog came.
+		/// is clicked.
 		/// </summary>
-		public static bool[] Answer(System.Action<Form> act)
+		public static void Answer(System.Action<Form> act)
 		{
-			bool[] came = new bool[1];
-			Timer t = new Timer();
-			t.Interval = 100;
-			t.Tick += delegate
+			Disarm();
+			armed = new Timer();
+			armed.Interval = 100;
+			armed.Tick += delegate
 			{
 				foreach (Form f in Application.OpenForms)
 					if (f.Modal)
 					{
-						t.Stop();
-						came[0] = true;
+						Disarm();
+						came = true;
 						act(f);
 						foreach (Control k in f.Controls)
 							if (k is Button && (k.Text == "OK" || k.Text == "Open" || k.Text == "Save"))
@@ -98,18 +101,33 @@ namespace _2dGrph.Tests
 							}
 					}
 			};
-			t.Start();
-			return came;
+			armed.Start();
 		}
 
-		public static bool[] AnswerFile(string path)
+		/// <summary>Stops the answer still waiting and tells whether a dialog came since it was set.</summary>
+		public static bool Disarm()
 		{
-			return Answer(delegate(Form f)
+			if (armed != null)
+				armed.Stop();
+			armed = null;
+			bool c = came;
+			came = false;
+			return c;
+		}
+
+		public static void AnswerFile(string path)
+		{
+			Answer(delegate(Form f)
 			{
 				foreach (Control k in f.Controls)
 					if (k.GetType() == typeof(ComboBox) && ((ComboBox)k).DropDownStyle == ComboBoxStyle.DropDown)
 						k.Text = path;
 			});
+		}
+
+		public static string Temp(string ext)
+		{
+			return System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ext);
 		}
 
 		public static void Wait(int ms)
