@@ -1137,7 +1137,6 @@ namespace _2dGrph
 			GrpLst l = (this.anim.getFrame((int)this.numericUpDown1.Value));
 			if (l != null)
 			{
-				this.g_l.Clear();
 				this.g_l.list = l.CopyList();
 				this.redraw();
 			}
