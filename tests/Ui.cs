@@ -21,11 +21,6 @@ namespace _2dGrph.Tests
 			return (T)o.GetType().GetField(name, All).GetValue(o);
 		}
 
-		public static void Set(object o, string name, object value)
-		{
-			o.GetType().GetField(name, All).SetValue(o, value);
-		}
-
 		public static void Raise(object o, string method, params object[] args)
 		{
 			Type t = o.GetType();
