@@ -75,9 +75,10 @@ namespace _2dGrph
 					GBr.CenterColor = G0.centerColor;
 					GBr.SurroundColors = new Color[] {G0.color};
 					graph.FillPolygon(GBr, PrPoints);
+					GBr.Dispose();
 					GPth.Dispose();
 				}
-				if (PrPoints.Length > 1) graph.DrawPolygon(new Pen(G0.color), PrPoints);
+				if (PrPoints.Length > 1) using (Pen pen = new Pen(G0.color)) graph.DrawPolygon(pen, PrPoints);
 			}
 			G.DrawImageUnscaled(bmp, 0, 0);
 			graph.Dispose();

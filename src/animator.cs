@@ -111,9 +111,12 @@ namespace _2dGrph
 			Graphics graph = Graphics.FromImage(bmp);     
 			graph.Clear( pictureBox1.BackColor);
 			Point center = new Point(bmp.Width/2,bmp.Height/2);
-			graph.DrawEllipse(new Pen(Color.Blue), center.X-2, center.Y-2, 4, 4);
-			if (anglePoint.X>=0) graph.DrawLine(new Pen(Color.Black), center.X, center.Y, anglePoint.X , anglePoint.Y);
+			graph.DrawEllipse(Pens.Blue, center.X-2, center.Y-2, 4, 4);
+			if (anglePoint.X>=0) graph.DrawLine(Pens.Black, center.X, center.Y, anglePoint.X , anglePoint.Y);
 			G.DrawImageUnscaled(bmp, 0, 0);
+			graph.Dispose();
+			bmp.Dispose();
+			G.Dispose();
 			redraw();
 
 		}
@@ -125,14 +128,17 @@ namespace _2dGrph
 			Graphics graph = Graphics.FromImage(bmp);     
 			graph.Clear( pictureBox2.BackColor);
 			Point center = new Point(bmp.Width/2,bmp.Height/2);
-			graph.DrawLine(new Pen(Color.Blue), center.X, 0 , center.X, bmp.Height);
-			graph.DrawLine(new Pen(Color.Blue), 0, center.Y , bmp.Width, center.Y);
+			graph.DrawLine(Pens.Blue, center.X, 0 , center.X, bmp.Height);
+			graph.DrawLine(Pens.Blue, 0, center.Y , bmp.Width, center.Y);
 			if (sizePoint.X>=0)
 			{
-				graph.DrawLine(new Pen(Color.Black), sizePoint.X, 0 , sizePoint.X, bmp.Height);
-				graph.DrawLine(new Pen(Color.Black), 0, sizePoint.Y , bmp.Width, sizePoint.Y);
+				graph.DrawLine(Pens.Black, sizePoint.X, 0 , sizePoint.X, bmp.Height);
+				graph.DrawLine(Pens.Black, 0, sizePoint.Y , bmp.Width, sizePoint.Y);
 			}
 			G.DrawImageUnscaled(bmp, 0, 0);
+			graph.Dispose();
+			bmp.Dispose();
+			G.Dispose();
 			redraw();
 		}
 
@@ -143,15 +149,16 @@ namespace _2dGrph
 			Bitmap bmp = new Bitmap(this.panel1.Width, this.panel1.Height);
 			Graphics graph = Graphics.FromImage(bmp);     
 			graph.Clear( panel1.BackColor);
+			gr_pthGlb.Reset();
 
 			if (s_r.visible)
 			{
-				graph.DrawLine(new Pen(Color.Black), s_r.p1.X, s_r.p1.Y , s_r.p1.X, s_r.p2.Y);
-				graph.DrawLine(new Pen(Color.Black), s_r.p1.X, s_r.p2.Y , s_r.p2.X, s_r.p2.Y);
-				graph.DrawLine(new Pen(Color.Black), s_r.p2.X, s_r.p2.Y , s_r.p2.X, s_r.p1.Y);
-				graph.DrawLine(new Pen(Color.Black), s_r.p2.X, s_r.p1.Y , s_r.p1.X, s_r.p1.Y);
+				graph.DrawLine(Pens.Black, s_r.p1.X, s_r.p1.Y , s_r.p1.X, s_r.p2.Y);
+				graph.DrawLine(Pens.Black, s_r.p1.X, s_r.p2.Y , s_r.p2.X, s_r.p2.Y);
+				graph.DrawLine(Pens.Black, s_r.p2.X, s_r.p2.Y , s_r.p2.X, s_r.p1.Y);
+				graph.DrawLine(Pens.Black, s_r.p2.X, s_r.p1.Y , s_r.p1.X, s_r.p1.Y);
 			}
-			graph.DrawEllipse(new Pen(Color.Red,2), centerPoint.X-3, centerPoint.Y-3, 6, 6);
+			using (Pen pen = new Pen(Color.Red,2)) graph.DrawEllipse(pen, centerPoint.X-3, centerPoint.Y-3, 6, 6);
 			foreach (GrpObj G0 in g_l.list)
 			{
 				PointF [] PrPoints = new PointF[G0.pointList.Count];
@@ -161,13 +168,13 @@ namespace _2dGrph
 					PrPoints[indx]= P;
 					if (vertex)
 					{ 
-						graph.DrawEllipse(new Pen(Color.Black), P.X-3, P.Y-3, 6, 6);
+						graph.DrawEllipse(Pens.Black, P.X-3, P.Y-3, 6, 6);
 						if (G0.selected)
 						{
 							foreach(int j in G0.pointsSelected)
 								if (j == indx)
 								{
-									SolidBrush myBrush = new SolidBrush(Color.Red);
+									Brush myBrush = Brushes.Red;
 									graph.FillEllipse(myBrush, P.X-3, P.Y-3, 6, 6);
 								}
 						}
@@ -178,10 +185,10 @@ namespace _2dGrph
 
 				if (G0.pointList.Count  >1)
 				{
-					graph.DrawPolygon(new Pen(G0.color), PrPoints);
+					using (Pen pen = new Pen(G0.color)) graph.DrawPolygon(pen, PrPoints);
 					if (G0.pointList.Count  >2)
 					{
-						if (vertex & G0.selected) graph.DrawEllipse(new Pen(Color.Black,3), G0.centerPoint.X-3, G0.centerPoint.Y-3, 6, 6);
+						if (vertex & G0.selected) using (Pen pen = new Pen(Color.Black,3)) graph.DrawEllipse(pen, G0.centerPoint.X-3, G0.centerPoint.Y-3, 6, 6);
 						GraphicsPath gr_pth = new GraphicsPath();
 						gr_pthGlb.AddPolygon(PrPoints);
 						gr_pth.AddPolygon(PrPoints);
@@ -194,6 +201,7 @@ namespace _2dGrph
 							GBr.CenterColor = G0.centerColor ;
 							GBr.SurroundColors = new Color[] {G0.color};
 							graph.FillPolygon(GBr, PrPoints);
+							GBr.Dispose();
 							GPth.Dispose();
 						}
 						Pen MyPen = new Pen(G0.color);
@@ -203,6 +211,7 @@ namespace _2dGrph
 							MyPen.Width =2;
 						}
 						graph.DrawPath(MyPen, gr_pth);
+						MyPen.Dispose();
 						gr_pth.Dispose();
 					}
 				}
@@ -217,18 +226,21 @@ namespace _2dGrph
 					PrPoints[indx]= P;
 					indx++;
 					
-					if (vertex) graph.DrawEllipse(new Pen(Color.Black), P.X-3, P.Y-3, 6, 6);
+					if (vertex) graph.DrawEllipse(Pens.Black, P.X-3, P.Y-3, 6, 6);
 					
 				}
 	
 				if (G0.pointList.Count  >1)
-					graph.DrawPolygon(new Pen(G0.color), PrPoints);
+					using (Pen pen = new Pen(G0.color)) graph.DrawPolygon(pen, PrPoints);
 			}
 
 
-			if (pubP.X != -1) graph.DrawEllipse(new Pen(Color.Red,2), pubP.X-3, pubP.Y-3, 6, 6);
+			if (pubP.X != -1) using (Pen pen = new Pen(Color.Red,2)) graph.DrawEllipse(pen, pubP.X-3, pubP.Y-3, 6, 6);
 
 			G.DrawImageUnscaled(bmp, 0, 0);
+			graph.Dispose();
+			bmp.Dispose();
+			G.Dispose();
 		}
 
 		#region Windows Form Designer generated code
@@ -762,7 +774,7 @@ namespace _2dGrph
 		private void button4_Click(object sender, System.EventArgs e)
 		{
 			colorDialog1.Color = this.button4.BackColor;
-			colorDialog1.ShowDialog(this);
+			if (colorDialog1.ShowDialog(this) != DialogResult.OK) return;
 			this.button4.BackColor = colorDialog1.Color;
 			if (g_l.almostOneSelected) g_l.selectionColor(colorDialog1.Color);
 			redraw();
@@ -822,7 +834,7 @@ namespace _2dGrph
 		private void button1_Click1(object sender, System.EventArgs e)
 		{
 			colorDialog1.Color = this.button1.BackColor;
-			colorDialog1.ShowDialog(this);
+			if (colorDialog1.ShowDialog(this) != DialogResult.OK) return;
 			this.button1.BackColor = colorDialog1.Color;
 			if (g_l.almostOneSelected) g_l.selectionCenterColor(colorDialog1.Color);
 			redraw();
@@ -914,8 +926,10 @@ namespace _2dGrph
 			
 				if  (openFileDialog1.ShowDialog()  == DialogResult .OK)
 					if ((myStream = openFileDialog1.OpenFile())  != null )
+					using (myStream)
 					{
 						BinaryFormatter  bf = new BinaryFormatter();
+						bf.Binder = new GrpBinder();
 						this.anim = ((Anim)(bf.Deserialize(myStream)));
 						g_l = ((ExtGrpLst)anim.Ori);
 					
@@ -923,7 +937,7 @@ namespace _2dGrph
 						return true;
 					};
 			}
-			catch {};
+			catch (Exception ex) { MessageBox.Show(ex.Message); };
 			return false;
 		}
 
@@ -937,6 +951,7 @@ namespace _2dGrph
 			
 				if  (saveFileDialog1.ShowDialog()  == DialogResult .OK)
 					if ((myStream = saveFileDialog1.OpenFile())  != null )
+					using (myStream)
 					{
 						BinaryFormatter  bf = new BinaryFormatter();
 						bf.Serialize( myStream , anim );
@@ -945,7 +960,7 @@ namespace _2dGrph
 						return true;
 					};
 			}
-			catch {};
+			catch (Exception ex) { MessageBox.Show(ex.Message); };
 			return false;
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -92,11 +93,14 @@ namespace _2dGrph
 			ctrgr.Clear(pictureBox1.BackColor);
 			Point ctrP;
 			ctrP = new Point(ctrB.Width/2,ctrB.Height/2);
-			ctrgr.DrawEllipse(new Pen(Color.Blue,1),ctrP.X-2,ctrP.Y-2,4,4);
+			ctrgr.DrawEllipse(Pens.Blue,ctrP.X-2,ctrP.Y-2,4,4);
 			if(anglePoint.X >= 0)
-				ctrgr.DrawLine(new Pen(Color.Black,1),ctrP.X,ctrP.Y,anglePoint.X,anglePoint.Y);
+				ctrgr.DrawLine(Pens.Black,ctrP.X,ctrP.Y,anglePoint.X,anglePoint.Y);
 
 			g.DrawImageUnscaled(ctrB,0,0);
+			ctrgr.Dispose();
+			ctrB.Dispose();
+			g.Dispose();
 			redraw();
 		}
 
@@ -108,14 +112,17 @@ namespace _2dGrph
 			ctrgr.Clear(pictureBox2.BackColor);
 			Point ctrP;
 			ctrP = new Point(ctrB.Width/2,ctrB.Height/2);
-			ctrgr.DrawLine(new Pen(Color.Blue,1),ctrP.X,0,ctrP.X,ctrB.Height);
-			ctrgr.DrawLine(new Pen(Color.Blue,1),0,ctrP.Y,ctrB.Width,ctrP.Y);
+			ctrgr.DrawLine(Pens.Blue,ctrP.X,0,ctrP.X,ctrB.Height);
+			ctrgr.DrawLine(Pens.Blue,0,ctrP.Y,ctrB.Width,ctrP.Y);
 			if(sizePoint.X >= 0)			
 			{
-				ctrgr.DrawLine(new Pen(Color.Black,1),sizePoint.X,0,sizePoint.X,ctrB.Height);
-				ctrgr.DrawLine(new Pen(Color.Black),0,sizePoint.Y,ctrB.Width,sizePoint.Y);
+				ctrgr.DrawLine(Pens.Black,sizePoint.X,0,sizePoint.X,ctrB.Height);
+				ctrgr.DrawLine(Pens.Black,0,sizePoint.Y,ctrB.Width,sizePoint.Y);
 			}
 			g.DrawImageUnscaled(ctrB,0,0);
+			ctrgr.Dispose();
+			ctrB.Dispose();
+			g.Dispose();
 			redraw();
 		}
 
@@ -126,6 +133,7 @@ namespace _2dGrph
             Bitmap b = new Bitmap(panel1.Width, panel1.Height);
             Graphics gr = Graphics.FromImage(b);
             gr.Clear(panel1.BackColor);
+            gr_pthGlb.Reset();
             
             //image insert
             if (loadImage && visibleImage)
@@ -133,10 +141,10 @@ namespace _2dGrph
 
             if (s_r.visible)
             {
-                gr.DrawLine(new Pen(Color.Black, 1), s_r.p1.X, s_r.p1.Y, s_r.p1.X, s_r.p2.Y);
-                gr.DrawLine(new Pen(Color.Black, 1), s_r.p1.X, s_r.p2.Y, s_r.p2.X, s_r.p2.Y);
-                gr.DrawLine(new Pen(Color.Black, 1), s_r.p2.X, s_r.p2.Y, s_r.p2.X, s_r.p1.Y);
-                gr.DrawLine(new Pen(Color.Black, 1), s_r.p2.X, s_r.p1.Y, s_r.p1.X, s_r.p1.Y);
+                gr.DrawLine(Pens.Black, s_r.p1.X, s_r.p1.Y, s_r.p1.X, s_r.p2.Y);
+                gr.DrawLine(Pens.Black, s_r.p1.X, s_r.p2.Y, s_r.p2.X, s_r.p2.Y);
+                gr.DrawLine(Pens.Black, s_r.p2.X, s_r.p2.Y, s_r.p2.X, s_r.p1.Y);
+                gr.DrawLine(Pens.Black, s_r.p2.X, s_r.p1.Y, s_r.p1.X, s_r.p1.Y);
             }
 
             foreach (GrpObj o in g_l.list)
@@ -148,12 +156,12 @@ namespace _2dGrph
                     T[i] = E;
                     if (vertex)
                     {
-                        gr.DrawEllipse(new Pen(Color.Black, 1), E.X - 3, E.Y - 3, 6, 6);
+                        gr.DrawEllipse(Pens.Black, E.X - 3, E.Y - 3, 6, 6);
                         if (o.selected)
                             foreach (int index in o.pointsSelected)
                                 if (index == i)
                                 {
-                                    SolidBrush d = new SolidBrush(Color.Red);
+                                    Brush d = Brushes.Red;
                                     gr.FillEllipse(d, E.X - 3, E.Y - 3, 6, 6);
                                 }
                     }
@@ -161,7 +169,7 @@ namespace _2dGrph
                 }
                 if (o.pointList.Count > 1)
                 {
-                    gr.DrawPolygon(new Pen(o.color, 1), T);
+                    using (Pen p = new Pen(o.color, 1)) gr.DrawPolygon(p, T);
                     if (o.pointList.Count > 2)
                     {
                         //filled
@@ -181,6 +189,7 @@ namespace _2dGrph
                             pgb.SurroundColors = new Color[] { o.color };
 
                             gr.FillPolygon(pgb, T);
+                            pgb.Dispose();
                             filled_g_pth.Dispose();
                         }
 
@@ -191,8 +200,9 @@ namespace _2dGrph
                             pen.Width = 2;
                         }
                         gr.DrawPath(pen, g_pth);
+                        pen.Dispose();
                         if (vertex && o.selected)
-                            gr.DrawEllipse(new Pen(Color.Black, 3), o.centerPoint.X - 3, o.centerPoint.Y - 3, 6, 6);
+                            using (Pen p = new Pen(Color.Black, 3)) gr.DrawEllipse(p, o.centerPoint.X - 3, o.centerPoint.Y - 3, 6, 6);
 
                         g_pth.Dispose();
                     }
@@ -207,20 +217,24 @@ namespace _2dGrph
                 {
                     T[i] = E;
                     if (vertex)
-                        gr.DrawEllipse(new Pen(Color.Black, 1), E.X - 3, E.Y - 3, 6, 6);
+                        gr.DrawEllipse(Pens.Black, E.X - 3, E.Y - 3, 6, 6);
                     i++;
                 }
                 if (o.pointList.Count > 1)
-                    gr.DrawPolygon(new Pen(o.color, 1), T);
+                    using (Pen p = new Pen(o.color, 1)) gr.DrawPolygon(p, T);
             }
 
             if (start)
-                gr.DrawEllipse(new Pen(Color.Blue, 1), first.X - 4, first.Y - 4, 8, 8);
+                gr.DrawEllipse(Pens.Blue, first.X - 4, first.Y - 4, 8, 8);
 
 
+            if (saveImg != null)
+                saveImg.Dispose();
             saveImg = b;
-            gr.DrawEllipse(new Pen(Color.Red, 2), centerPoint.X - 3, centerPoint.Y - 3, 6, 6);
+            using (Pen p = new Pen(Color.Red, 2)) gr.DrawEllipse(p, centerPoint.X - 3, centerPoint.Y - 3, 6, 6);
             g.DrawImageUnscaled(b, 0, 0);
+            gr.Dispose();
+            g.Dispose();
 
 
         }
@@ -713,7 +727,8 @@ namespace _2dGrph
 		private void button4_Click(object sender, System.EventArgs e)
 		{
 			colorDialog1.Color = button4.BackColor;
-			colorDialog1.ShowDialog(this);
+			if(colorDialog1.ShowDialog(this) != DialogResult.OK)
+				return;
 			button4.BackColor = colorDialog1.Color;
 			if(g_l.almostOneSelected)
 			{
@@ -817,7 +832,8 @@ namespace _2dGrph
 			if(e.Button.Tag.Equals("13")) // save image
 			{
 				if(saveImg != null)
-					if(imgSaver(saveImg))
+					using(Image img = (Image)saveImg.Clone())
+					if(imgSaver(img))
 					{}
 			}
 			if(e.Button.Tag.Equals("14")) // load image
@@ -850,7 +866,8 @@ namespace _2dGrph
 		private void button1_Click1(object sender, System.EventArgs e)
 		{
 			colorDialog1.Color = button1.BackColor;
-			colorDialog1.ShowDialog(this);
+			if(colorDialog1.ShowDialog(this) != DialogResult.OK)
+				return;
 			button1.BackColor = colorDialog1.Color;
 			if(g_l.almostOneSelected)
 			{                
@@ -951,16 +968,18 @@ namespace _2dGrph
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					if((myStream = dlg.OpenFile()) != null)
+					using(myStream)
 					{
 						BinaryFormatter formatter  =
 							new BinaryFormatter();
+						formatter.Binder = new GrpBinder();
 						g_l = (ExtGrpLst)formatter.Deserialize(myStream);
 						myStream.Close();
 						return true;
 					}
 				}
 			}
-			catch{}
+			catch(Exception ex){ MessageBox.Show(ex.Message); }
 			return false;
 		}
 
@@ -979,6 +998,7 @@ namespace _2dGrph
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					if((myStream = dlg.OpenFile()) != null)
+					using(myStream)
 					{
 						BinaryFormatter formatter  =
 							new BinaryFormatter();
@@ -989,7 +1009,7 @@ namespace _2dGrph
 					}
 				}
 			}
-			catch{}
+			catch(Exception ex){ MessageBox.Show(ex.Message); }
 			return false;
 		}
 
@@ -1015,12 +1035,13 @@ namespace _2dGrph
 	
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{					
+					string ext = Path.GetExtension(dlg.FileName).ToLower();
 					if(img != null)
-						img.Save(dlg.FileName);
+						img.Save(dlg.FileName, ext == ".bmp" ? ImageFormat.Bmp : ext == ".jpg" ? ImageFormat.Jpeg : ImageFormat.Png);
 					return true;
 				}
 			}
-			catch{}
+			catch(Exception ex){ MessageBox.Show(ex.Message); }
 			return false;
 		}
 

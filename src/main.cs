@@ -436,8 +436,10 @@ namespace _2dGrph {
         /// <summary>
         /// Reflects p across this line: i is the foot of the perpendicular, and the result is i
         /// plus (i-p). Example: line y=x, p=(2,0) gives i=(1,1) and the result (0,2).
+        /// A horizontal line (M=0) reflects p straight across y=Q.
         /// </summary>
         public System.Drawing.PointF mirrowPoint(System.Drawing.PointF p) {
+            if (this.M == 0) return new System.Drawing.PointF(p.X, 2 * this.Q - p.Y);
             Retta rettaperp = this.rettaPerpendicolare(p);
 			System.Drawing.PointF i = this.intersection(rettaperp);
             float distx=i.X-p.X;
@@ -583,7 +585,7 @@ namespace _2dGrph {
 			foreach (System.Drawing.PointF p in pointList)
 				{ points[i]=p;i++; }
 			
-			if (pointList.Count>1) gp.AddPolygon(points);
+			if (pointList.Count>0) gp.AddLines(points);
 			gp.Transform(mt);
 			System.Drawing.Point p1 = new System.Drawing.Point(0,0);
 			this.resetPoints();

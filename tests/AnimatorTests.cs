@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -118,6 +120,35 @@ namespace _2dGrph.Tests
 		}
 
 		[Fact]
+		public void OpenRefusesAFileWithOtherTypes()
+		{
+			Rect(10, 10, 50, 40);
+			string path = Ui.Temp(".anim");
+			ExtGrpLst other = new ExtGrpLst();
+			other.list.Add(new Retta(1, 2));
+			using (FileStream s = File.Create(path))
+				new BinaryFormatter().Serialize(s, new Anim(other));
+			Ui.AnswerFile(path, f => { });
+			Ui.Tool(a, "5");
+			Assert.True(Ui.Disarm());
+			Assert.Single(Shapes.list);
+		}
+
+		[Fact]
+		public void RedrawingKeepsMemoryFlat()
+		{
+			Rect(10, 10, 50, 40);
+			Ui.Tool(a, "1");
+			Ui.Tool(a, "2");
+			Process p = Process.GetCurrentProcess();
+			long before = p.WorkingSet64;
+			for (int i = 0; i < 300; i++)
+				Ui.Raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, i, 20, 0));
+			p.Refresh();
+			Assert.InRange(p.WorkingSet64 - before, long.MinValue, 50L << 20);
+		}
+
+		[Fact]
 		public void DrawsRectanglesAndPolygons()
 		{
 			Rect(50, 40, 10, 10);
@@ -186,6 +217,13 @@ namespace _2dGrph.Tests
 			Rect(10, 10, 50, 40);
 			Select(0, 0, 60, 60);
 			ColorDialog dlg = Ui.Get<ColorDialog>(a, "colorDialog1");
+			foreach (string b in new string[] { "button4", "button1" })
+			{
+				Ui.Answer(f => { dlg.Color = Color.Green; Ui.Press(f, "Cancel"); });
+				Ui.Get<Button>(a, b).PerformClick();
+			}
+			Assert.Equal(Color.DimGray, Shape(0).color);
+			Assert.Equal(Color.Gainsboro, Shape(0).centerColor);
 			Ui.Answer(f => dlg.Color = Color.Red);
 			Ui.Get<Button>(a, "button4").PerformClick();
 			Ui.Answer(f => dlg.Color = Color.Blue);

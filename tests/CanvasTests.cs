@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -93,6 +95,35 @@ namespace _2dGrph.Tests
 			Ui.Tool(c, "5");
 			Assert.Single(c.g_l.list);
 			Assert.Equal(new PointF(50, 40), Ui.Points(Shape(0))[2]);
+		}
+
+		[Fact]
+		public void OpenRefusesAFileWithOtherTypes()
+		{
+			Rect(10, 10, 50, 40);
+			string path = Ui.Temp(".frame");
+			ExtGrpLst other = new ExtGrpLst();
+			other.list.Add(new Retta(1, 2));
+			using (FileStream s = File.Create(path))
+				new BinaryFormatter().Serialize(s, other);
+			Ui.AnswerFile(path, f => { });
+			Ui.Tool(c, "5");
+			Assert.True(Ui.Disarm());
+			Assert.Single(c.g_l.list);
+		}
+
+		[Fact]
+		public void RedrawingKeepsMemoryFlat()
+		{
+			Rect(10, 10, 50, 40);
+			Ui.Tool(c, "1");
+			Ui.Tool(c, "2");
+			Process p = Process.GetCurrentProcess();
+			long before = p.WorkingSet64;
+			for (int i = 0; i < 300; i++)
+				Ui.Raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, i, 20, 0));
+			p.Refresh();
+			Assert.InRange(p.WorkingSet64 - before, long.MinValue, 50L << 20);
 		}
 
 		[Fact]
@@ -202,6 +233,14 @@ namespace _2dGrph.Tests
 			Rect(10, 10, 50, 40);
 			Select(0, 0, 60, 60);
 			ColorDialog dlg = Ui.Get<ColorDialog>(c, "colorDialog1");
+			foreach (string b in new string[] { "button4", "button1" })
+			{
+				Ui.Answer(f => { dlg.Color = Color.Green; Ui.Press(f, "Cancel"); });
+				Ui.Get<Button>(c, b).PerformClick();
+			}
+			Assert.Equal(Color.DimGray, Shape(0).color);
+			Assert.Equal(Color.Gainsboro, Shape(0).centerColor);
+			Assert.Equal(Color.DimGray, Ui.Get<Button>(c, "button4").BackColor);
 			Ui.Answer(f => dlg.Color = Color.Red);
 			Ui.Get<Button>(c, "button4").PerformClick();
 			Ui.Answer(f => dlg.Color = Color.Blue);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using Xunit;
 
 namespace _2dGrph.Tests
@@ -63,6 +64,23 @@ namespace _2dGrph.Tests
 			g.selectAll();
 			Assert.True(g.almostOneSelected);
 			Assert.False(new ExtGrpLst().almostOneSelected);
+		}
+
+		[Fact]
+		public void TransformMovesAShapeOfTwoPoints()
+		{
+			GrpObj o = Shape(10, 10, 20, 10);
+			Matrix m = new Matrix();
+			m.Translate(5, 5);
+			o.Transform(m);
+			Assert.Equal(new PointF[] { new PointF(15, 15), new PointF(25, 15) }, Ui.Points(o));
+		}
+
+		[Fact]
+		public void MirrowPointReflectsAcrossTheLine()
+		{
+			Assert.Equal(new PointF(0, 2), new Retta(1, 0).mirrowPoint(new PointF(2, 0)));
+			Assert.Equal(new PointF(3, 9), new Retta(0, 5).mirrowPoint(new PointF(3, 1)));
 		}
 
 		[Fact]

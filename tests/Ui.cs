@@ -69,11 +69,11 @@ namespace _2dGrph.Tests
 		}
 
 		static Timer armed;
-		static bool came;
+		static bool came, pressed;
 
 		/// <summary>
-		/// Answers the next modal dialog: act runs on its window, then its OK, Open or Save button
-		/// is clicked.
+		/// Answers the next modal dialog, the topmost: act runs on its window, then its OK, Open or
+		/// Save button is clicked, unless act pressed a button itself.
 		/// </summary>
 		public static void Answer(System.Action<Form> act)
 		{
@@ -82,21 +82,32 @@ namespace _2dGrph.Tests
 			armed.Interval = 100;
 			armed.Tick += delegate
 			{
-				foreach (Form f in Application.OpenForms)
-					if (f.Modal)
-					{
-						Disarm();
-						came = true;
-						act(f);
-						foreach (Control k in f.Controls)
-							if (k is Button && (k.Text == "OK" || k.Text == "Open" || k.Text == "Save"))
-							{
-								((Button)k).PerformClick();
-								return;
-							}
-					}
+				Form f = null;
+				foreach (Form o in Application.OpenForms)
+					if (o.Modal)
+						f = o;
+				if (f == null)
+					return;
+				Disarm();
+				came = true;
+				pressed = false;
+				act(f);
+				if (!pressed)
+					Press(f, "OK", "Open", "Save");
 			};
 			armed.Start();
+		}
+
+		/// <summary>Clicks the first button of the dialog whose text is one of texts.</summary>
+		public static void Press(Form f, params string[] texts)
+		{
+			foreach (Control k in f.Controls)
+				if (k is Button && Array.IndexOf(texts, k.Text) >= 0)
+				{
+					pressed = true;
+					((Button)k).PerformClick();
+					return;
+				}
 		}
 
 		/// <summary>Stops the answer still waiting and tells whether a dialog came since it was set.</summary>
@@ -110,13 +121,16 @@ namespace _2dGrph.Tests
 			return c;
 		}
 
-		public static void AnswerFile(string path)
+		/// <summary>Answers the next file dialog with path, and the dialog that follows it with then.</summary>
+		public static void AnswerFile(string path, System.Action<Form> then = null)
 		{
 			Answer(delegate(Form f)
 			{
 				foreach (Control k in f.Controls)
 					if (k.GetType() == typeof(ComboBox) && ((ComboBox)k).DropDownStyle == ComboBoxStyle.DropDown)
 						k.Text = path;
+				if (then != null)
+					Answer(then);
 			});
 		}
 
