@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -123,12 +121,9 @@ namespace _2dGrph.Tests
 		public void OpenRefusesAFileWithOtherTypes()
 		{
 			Rect(10, 10, 50, 40);
-			string path = Ui.Temp(".anim");
 			ExtGrpLst other = new ExtGrpLst();
 			other.list.Add(new Retta(1, 2));
-			using (FileStream s = File.Create(path))
-				new BinaryFormatter().Serialize(s, new Anim(other));
-			Ui.AnswerFile(path, f => { });
+			Ui.AnswerFile(Ui.Write(".anim", new Anim(other)), f => { });
 			Ui.Tool(a, "5");
 			Assert.True(Ui.Disarm());
 			Assert.Single(Shapes.list);
@@ -140,12 +135,7 @@ namespace _2dGrph.Tests
 			Rect(10, 10, 50, 40);
 			Ui.Tool(a, "1");
 			Ui.Tool(a, "2");
-			Process p = Process.GetCurrentProcess();
-			long before = p.WorkingSet64;
-			for (int i = 0; i < 300; i++)
-				Ui.Raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, i, 20, 0));
-			p.Refresh();
-			Assert.InRange(p.WorkingSet64 - before, long.MinValue, 50L << 20);
+			Assert.InRange(Ui.Growth(panel), long.MinValue, 50L << 20);
 		}
 
 		[Fact]

@@ -139,6 +139,26 @@ namespace _2dGrph.Tests
 			return System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ext);
 		}
 
+		/// <summary>A new file with extension ext that holds o, written as the editors' Savers write.</summary>
+		public static string Write(string ext, object o)
+		{
+			string path = Temp(ext);
+			using (System.IO.FileStream s = System.IO.File.Create(path))
+				new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(s, o);
+			return path;
+		}
+
+		/// <summary>How much the process grows while the mouse moves 300 times over c.</summary>
+		public static long Growth(Control c)
+		{
+			System.Diagnostics.Process p = System.Diagnostics.Process.GetCurrentProcess();
+			long before = p.WorkingSet64;
+			for (int i = 0; i < 300; i++)
+				Raise(c, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, i, 20, 0));
+			p.Refresh();
+			return p.WorkingSet64 - before;
+		}
+
 		public static void Wait(int ms)
 		{
 			DateTime end = DateTime.Now.AddMilliseconds(ms);
