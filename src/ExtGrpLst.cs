@@ -8,7 +8,7 @@ namespace _2dGrph
 {
 	/// <summary>
 	/// Polygon list with a shared selection state; almostOneSelected is true once at least one
-	/// vertex of any shape is selected.
+	/// shape is selected.
 	/// </summary>
 	[Serializable()]
 	public class ExtGrpLst : GrpLst
